@@ -435,11 +435,11 @@ namespace BradaBex.Droid
                     }
                    else if (txtAvialableNitrogenLevel.Text.Equals(Strings.Arbitrator))
                     {
-                        Nitrogenfertilizer = FertilizersLevel.Arbitrator;
+                        Nitrogenfertilizer = FertilizersLevel.Medium;
                     }
                    else if (txtAvialableNitrogenLevel.Text.Equals(Strings.Hight))
                     {
-                        Nitrogenfertilizer = FertilizersLevel.Hight;
+                        Nitrogenfertilizer = FertilizersLevel.More;
                     }                    
                 }
                 else
@@ -472,11 +472,11 @@ namespace BradaBex.Droid
                     }
                     else if (txtAvialablePhosphorusLevel.Text.Equals(Strings.Arbitrator))
                     {
-                        Phosphorusfertilizer = FertilizersLevel.Arbitrator;
+                        Phosphorusfertilizer = FertilizersLevel.Medium;
                     }
                     else if (txtAvialablePhosphorusLevel.Text.Equals(Strings.Hight))
                     {
-                        Phosphorusfertilizer = FertilizersLevel.Hight;
+                        Phosphorusfertilizer = FertilizersLevel.More;
                     }
                 }
                 else
@@ -507,11 +507,11 @@ namespace BradaBex.Droid
                     }
                     else if (txtAvialablePotassiumLevel.Text.Equals(Strings.Arbitrator))
                     {
-                        Potassiumfertilizer = FertilizersLevel.Arbitrator;
+                        Potassiumfertilizer = FertilizersLevel.Medium;
                     }
                     else if (txtAvialablePotassiumLevel.Text.Equals(Strings.Hight))
                     {
-                        Potassiumfertilizer = FertilizersLevel.Hight;
+                        Potassiumfertilizer = FertilizersLevel.More;
                     }
                 }
                 else

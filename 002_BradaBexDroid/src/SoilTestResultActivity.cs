@@ -13,7 +13,6 @@ using Android.Util;
 using Android.Views;
 using Android.Webkit;
 using Android.Widget;
-using BradaBex.Class;
 using Java.IO;
 using System;
 using System.IO;
