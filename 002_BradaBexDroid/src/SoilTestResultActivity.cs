@@ -401,6 +401,7 @@ namespace BradaBex.Droid
             {
                 if ((int)Build.VERSION.SdkInt > 23)
                 {
+                    IsShare = false;
                     PermissionDialog();
                 }
                 else
