@@ -12,13 +12,15 @@ namespace BradaBex
     {
         /// <summary>
         /// The caller attributes are filled in by the compiler at each call site, so callers pass
-        /// only the exception. The body is empty, so nothing is recorded yet.
+        /// only the exception. Writes one line to the standard error stream, which Android routes
+        /// to its log: the caller's file name, member and line, and the exception's type and message.
         /// </summary>
         public static void LogException(this Exception ex,
            [CallerFilePath]string filePath = "",
            [CallerMemberName]string member = "",
            [CallerLineNumber]int line = 0)
         {
+            Console.Error.WriteLine(System.IO.Path.GetFileName(filePath) + " " + member + " line " + line + ": " + ex.GetType().FullName + ": " + ex.Message);
         }
 
         /// <summary>
