@@ -149,8 +149,7 @@ namespace Android.App
 
     public enum NotificationImportance { High = 4 }
 
-    [Flags]
-    public enum PendingIntentFlags { UpdateCurrent = 134217728 }
+    public enum PendingIntentFlags { }
 
     public class Notification
     {

@@ -103,7 +103,7 @@ namespace Android.Content.PM
 {
     public enum Permission { Granted = 0, Denied = -1 }
 
-    public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1 }
+    public enum ScreenOrientation { Portrait = 1 }
 }
 
 namespace Android.Content.Res

@@ -30,7 +30,7 @@ namespace Android.Graphics
         public static implicit operator int(Color color) => color.argb;
     }
 
-    public enum TypefaceStyle { Normal, Bold, Italic, BoldItalic }
+    public enum TypefaceStyle { Normal }
 
     public class Typeface
     {

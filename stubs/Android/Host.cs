@@ -25,9 +25,9 @@ namespace StandIn
         public const int DisplayWidth = 1080, DensityDpi = 480, LineHeight = 60;
         internal static readonly XNamespace AndroidXml = "http://schemas.android.com/apk/res/android";
 
-        public static string AppDir { get; private set; }
-        public static XDocument Manifest { get; private set; }
-        public static string PackageName => (string)Manifest.Root.Attribute("package");
+        internal static string AppDir { get; private set; }
+        internal static XDocument Manifest { get; private set; }
+        internal static string PackageName => (string)Manifest.Root.Attribute("package");
         public static readonly List<Activity> Stack = new List<Activity>();
         public static readonly List<string> Toasts = new List<string>();
         public static readonly List<Intent> OtherApps = new List<Intent>();

@@ -128,8 +128,7 @@ namespace Android.Widget
             get => text;
             set => text = value ?? "";
         }
-        public Typeface Typeface { get; private set; }
-        public void SetTypeface(Typeface tf, TypefaceStyle style) => Typeface = tf;
+        public void SetTypeface(Typeface tf, TypefaceStyle style) { }
     }
 
     public class EditText : TextView
@@ -141,9 +140,8 @@ namespace Android.Widget
             get => base.Text;
             set
             {
-                int before = base.Text.Length;
                 base.Text = value;
-                TextChanged?.Invoke(this, new TextChangedEventArgs(base.Text, 0, before, base.Text.Length));
+                TextChanged?.Invoke(this, new TextChangedEventArgs(base.Text));
             }
         }
     }
