@@ -37,11 +37,15 @@ namespace BradaBex.Tests
             return device;
         }
 
-        /// <summary>The result for sugar cane in E.Godavari with N 300 (medium), P 5 (low), K 300 (high).</summary>
+        /// <summary>Types organic carbon 0.6, N 300 (medium), P 5 (low), K 300 (high), taps Calculate and returns the screen.</summary>
+        public static string CalculateMediumLowHigh(this Device device) =>
+            device.Do("type edtorganiccarbon 0.6", "type edtAvailableNitrogen 300", "type edtAvailablePhosphorus 5", "type edtAvailablePotassium 300", "tap btnCalculate");
+
+        /// <summary>The result for sugar cane in E.Godavari with those values.</summary>
         public static Device AtSugarCaneResult()
         {
             Device device = AtSoilTest(18, 3);
-            device.Do("type edtorganiccarbon 0.6", "type edtAvailableNitrogen 300", "type edtAvailablePhosphorus 5", "type edtAvailablePotassium 300", "tap btnCalculate");
+            device.CalculateMediumLowHigh();
             return device;
         }
     }

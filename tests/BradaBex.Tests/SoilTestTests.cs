@@ -62,9 +62,7 @@ namespace BradaBex.Tests
         [InlineData(7, 1, "26", "125", "24.9", "34.8", "15.6", "24.9")]
         public void Result_TakesTheRowOfTheCropAndItsSecondChoice(int crop, int? second, string n1, string p1, string k1, string n2, string p2, string k2)
         {
-            var device = Phone.AtSoilTest(crop, second);
-
-            string screen = device.Do("type edtorganiccarbon 0.6", "type edtAvailableNitrogen 300", "type edtAvailablePhosphorus 5", "type edtAvailablePotassium 300", "tap btnCalculate");
+            string screen = Phone.AtSoilTest(crop, second).CalculateMediumLowHigh();
 
             Assert.Contains($"  txtCom1NValue: {n1}\n", screen);
             Assert.Contains($"  txtCom1PValue: {p1}\n", screen);
@@ -77,9 +75,7 @@ namespace BradaBex.Tests
         [Fact]
         public void Result_WithNoTableRowLogsTheFailureAndShowsNoQuantities()
         {
-            var device = Phone.AtSoilTest(18, 7);
-
-            string screen = device.Do("type edtorganiccarbon 0.6", "type edtAvailableNitrogen 300", "type edtAvailablePhosphorus 5", "type edtAvailablePotassium 300", "tap btnCalculate");
+            string screen = Phone.AtSoilTest(18, 7).CalculateMediumLowHigh();
 
             Assert.Contains("  txtCom1NValue: \n", screen);
             Assert.Contains("log: SoilTestResultActivity.cs OnCreate line ", screen);
