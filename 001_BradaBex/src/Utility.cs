@@ -174,15 +174,14 @@ namespace BradaBex
         {
 			try
 			{
-                // Readings up to and including 6.9 are acidic, and readings above 6.9 up to 7 are
-                // neutral. Anything above 7 but below 7.5, for example 7.2, matches no branch and
-                // returns an empty string. NaN also fails every comparison and yields an empty
+                // Readings up to and including 6.9 are acidic, readings above 6.9 and below 7.5 are
+                // neutral, and 7.5 or more is basic. NaN fails every comparison and yields an empty
                 // string.
                 if (value <= 6.9)
                 {
                     return Strings.Acidic;
                 }
-                else if (value > 6.9 && value <= 7)
+                else if (value > 6.9 && value < 7.5)
                 {
                     return Strings.Neutral;
                 }
@@ -255,9 +254,8 @@ namespace BradaBex
         {
 			try
 			{
-                // Values above 1.9 and below 2, such as 1.95, match neither branch and return an
-                // empty string.
-                if (value <= 1.9)
+                // Values below 2 are low and 2 or more is sufficient.
+                if (value < 2)
                 {
                     return Strings.Low;
                 }
@@ -276,8 +274,8 @@ namespace BradaBex
         {
 			try
 			{
-                // Values above 0.19 and below 0.2 return an empty string.
-                if (value <= 0.19)
+                // Values below 0.2 are low and 0.2 or more is sufficient.
+                if (value < 0.2)
                 {
                     return Strings.Low;
                 }
@@ -296,8 +294,8 @@ namespace BradaBex
         {
 			try
 			{
-                // Values above 0.5 and below 0.6, such as 0.55, return an empty string.
-                if (value <= 0.5)
+                // Values below 0.6 are low and 0.6 or more is sufficient.
+                if (value < 0.6)
                 {
                     return Strings.Low;
                 }
@@ -316,8 +314,8 @@ namespace BradaBex
         {
 			try
 			{
-                // Values above 4 and below 5, such as 4.5, return an empty string.
-                if (value <= 4)
+                // Values below 5 are low and 5 or more is sufficient.
+                if (value < 5)
                 {
                     return Strings.Low;
                 }
@@ -336,8 +334,8 @@ namespace BradaBex
         {
 			try
 			{
-				// Values above 0.49 and below 0.5 return an empty string.
-				if (value <= 0.49)
+				// Values below 0.5 are low and 0.5 or more is sufficient.
+				if (value < 0.5)
 				{
 					return Strings.Low;
 				}
@@ -555,6 +553,26 @@ namespace BradaBex
  ""CB1KMOP""  : [99.6,79.68,59.76],
  ""CB2NDAP""  : [108.7,87.0,65.2],
  ""CB2PUrea""  : [139.3,111.4,83.6],
+ ""CB2KMOP""  : [99.6,79.7,59.8]
+},
+{
+ ""Crop"" : ""చెరకు/Sugar cane"",
+ ""District"" : ""Prakasam"",
+ ""CB1NUrea""  : [244.125,195.3,146.475],
+ ""CB1PSSP""  : [312.5,250,187.5],
+ ""CB1KMOP""  : [99.6,79.68,59.76],
+ ""CB2NDAP""  : [108.7,87.0,65.2],
+ ""CB2PUrea""  : [201.7,161.3,121.0],
+ ""CB2KMOP""  : [99.6,79.7,59.8]
+},
+{
+ ""Crop"" : ""చెరకు/Sugar cane"",
+ ""District"" : ""Nellore"",
+ ""CB1NUrea""  : [244.125,195.3,146.475],
+ ""CB1PSSP""  : [312.5,250,187.5],
+ ""CB1KMOP""  : [99.6,79.68,59.76],
+ ""CB2NDAP""  : [108.7,87.0,65.2],
+ ""CB2PUrea""  : [201.7,161.3,121.0],
  ""CB2KMOP""  : [99.6,79.7,59.8]
 },
 {

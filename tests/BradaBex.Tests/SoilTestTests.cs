@@ -60,6 +60,7 @@ namespace BradaBex.Tests
         [Theory]
         [InlineData(3, null, "17.4", "156.3", "0", "43.5", "0.5", "0")]
         [InlineData(7, 1, "26", "125", "24.9", "34.8", "15.6", "24.9")]
+        [InlineData(18, 7, "195.3", "312.5", "59.8", "87", "201.7", "59.8")]
         public void Result_TakesTheRowOfTheCropAndItsSecondChoice(int crop, int? second, string n1, string p1, string k1, string n2, string p2, string k2)
         {
             string screen = Phone.AtSoilTest(crop, second).CalculateMediumLowHigh();
@@ -70,16 +71,6 @@ namespace BradaBex.Tests
             Assert.Contains($"  txtCom2NValue: {n2}\n", screen);
             Assert.Contains($"  txtCom2PValue: {p2}\n", screen);
             Assert.Contains($"  txtCom2KValue: {k2}\n", screen);
-        }
-
-        [Fact]
-        public void Result_WithNoTableRowLogsTheFailureAndShowsNoQuantities()
-        {
-            string screen = Phone.AtSoilTest(18, 7).CalculateMediumLowHigh();
-
-            Assert.Contains("  txtCom1NValue: \n", screen);
-            Assert.Contains("log: SoilTestResultActivity.cs OnCreate line ", screen);
-            Assert.Contains(": System.NullReferenceException: ", screen);
         }
 
         [Fact]
