@@ -107,9 +107,9 @@ namespace BradaBex.Droid
         {
             try
             {
-                // Only API levels above 23 go through the runtime permission check; 23 and below
-                // copy directly.
-                if ((int)Build.VERSION.SdkInt > 23)
+                // From API level 23 storage needs the runtime permission check; below 23 it is
+                // granted at install, so the copy starts directly.
+                if ((int)Build.VERSION.SdkInt >= 23)
                 {
                     // Kept in a field because OnRequestPermissionsResult arrives later and must
                     // know whether to share or save.
@@ -131,7 +131,7 @@ namespace BradaBex.Droid
         {
             try
             {
-                if ((int)Build.VERSION.SdkInt > 23)
+                if ((int)Build.VERSION.SdkInt >= 23)
                 {
                     IsShare = false;
                     PermissionDialog(false);
@@ -168,6 +168,7 @@ namespace BradaBex.Droid
             }
             catch (Exception ex)
             {
+                LoadingIndicator.Instance.Dismiss();
                 ex.LogException();
             }
         }
@@ -256,6 +257,11 @@ namespace BradaBex.Droid
                 // AssestsFileDownload.
                 LoadingIndicator.Instance.Dismiss();
                 ex.LogException();
+            }
+            finally
+            {
+                input.Close();
+                output?.Close();
             }
         }
 

@@ -204,6 +204,11 @@ namespace BradaBex.Droid
             edtAvialablePotassium.TextChanged += EdtAvialablePotassium_TextChanged;
             edtPH.TextChanged += EdtPH_TextChanged;
             edtEc.TextChanged += EdtEc_TextChanged;
+            // Text restored after the process was killed arrives before these handlers are
+            // attached, so the three grades that Calculate sends are taken from it here.
+            EdtAvialableNitrogen_TextChanged(edtAvialableNitrogen, new TextChangedEventArgs(edtAvialableNitrogen.Text, 0, 0, 0));
+            EdtAvialablePhosphorus_TextChanged(edtAvialablePhosphorus, new TextChangedEventArgs(edtAvialablePhosphorus.Text, 0, 0, 0));
+            EdtAvialablePotassium_TextChanged(edtAvialablePotassium, new TextChangedEventArgs(edtAvialablePotassium.Text, 0, 0, 0));
            
         }
 
@@ -296,6 +301,7 @@ namespace BradaBex.Droid
             }
             catch (Exception ex)
             {
+                txtOrganicCarbonLevel.Text = string.Empty;
                 ex.LogException();
             }
         }
@@ -315,6 +321,7 @@ namespace BradaBex.Droid
             }
             catch (Exception ex)
             {
+                txtAvialableSulphurLevel.Text = string.Empty;
                 ex.LogException();
             }
         }
@@ -334,6 +341,7 @@ namespace BradaBex.Droid
             }
             catch (Exception ex)
             {
+                txtAvialableZincLevel.Text = string.Empty;
                 ex.LogException();
             }
         }
@@ -353,6 +361,7 @@ namespace BradaBex.Droid
             }
             catch (Exception ex)
             {
+                txtAvialableIronLevel.Text = string.Empty;
                 ex.LogException();
             }
         }
@@ -372,6 +381,7 @@ namespace BradaBex.Droid
             }
             catch (Exception ex)
             {
+                txtAvialableBoronLevel.Text = string.Empty;
                 ex.LogException();
             }
         }
@@ -391,6 +401,7 @@ namespace BradaBex.Droid
             }
             catch (Exception ex)
             {
+                txtAvialableManganeseLevel.Text = string.Empty;
                 ex.LogException();
             }
         }
@@ -411,6 +422,7 @@ namespace BradaBex.Droid
             }
             catch (Exception ex)
             {
+                txtAvialableCopperLevel.Text = string.Empty;
                 ex.LogException();
             }
         }
@@ -451,6 +463,7 @@ namespace BradaBex.Droid
             }
             catch (Exception ex)
             {
+                txtAvialableNitrogenLevel.Text = string.Empty;
                 ex.LogException();
             }
         }
@@ -486,6 +499,7 @@ namespace BradaBex.Droid
             }
             catch (Exception ex)
             {
+                txtAvialablePhosphorusLevel.Text = string.Empty;
                 ex.LogException();
             }
         }
@@ -521,6 +535,7 @@ namespace BradaBex.Droid
             }
             catch (Exception ex)
             {
+                txtAvialablePotassiumLevel.Text = string.Empty;
                 ex.LogException();
             }
         }
@@ -543,6 +558,7 @@ namespace BradaBex.Droid
             }
             catch (Exception ex)
             {
+                txtPHLevel.Text = string.Empty;
                 ex.LogException();
             }
         }
@@ -563,6 +579,7 @@ namespace BradaBex.Droid
             }
             catch (Exception ex)
             {
+                txtEcLevel.Text = string.Empty;
                 ex.LogException();
             }
         }
@@ -575,9 +592,9 @@ namespace BradaBex.Droid
         {
             try
             {
-                // Only organic carbon and the three main nutrients are required; pH, EC and the
-                // micronutrients are graded on screen but never sent on, so an empty one does not
-                // block the result.
+                // Only organic carbon and the three main nutrients are required, and the three
+                // must show a grade; pH, EC and the micronutrients are graded on screen but never
+                // sent on, so an empty one does not block the result.
                 if(string.IsNullOrEmpty(edtOrganicCarbon.Text))
                 {
                     // PleaseEntermsg is a format string whose first placeholder takes the
@@ -585,17 +602,17 @@ namespace BradaBex.Droid
                     Utils.ToastMessage(string.Format(Strings.PleaseEntermsg, Strings.OrganicCarbon.ToLower()));
                     return;
                 }
-                if (string.IsNullOrEmpty(edtAvialableNitrogen.Text))
+                if (string.IsNullOrEmpty(edtAvialableNitrogen.Text) || string.IsNullOrEmpty(txtAvialableNitrogenLevel.Text))
                 {
                     Utils.ToastMessage(string.Format(Strings.PleaseEntermsg, Strings.AvailableNitrogen.ToLower()));
                     return;
                 }
-                if (string.IsNullOrEmpty(edtAvialablePhosphorus.Text))
+                if (string.IsNullOrEmpty(edtAvialablePhosphorus.Text) || string.IsNullOrEmpty(txtAvialablePhosphorusLevel.Text))
                 {
                     Utils.ToastMessage(string.Format(Strings.PleaseEntermsg, Strings.AvailablePhosphorus.ToLower()));
                     return;
                 }
-                if (string.IsNullOrEmpty(edtAvialablePotassium.Text))
+                if (string.IsNullOrEmpty(edtAvialablePotassium.Text) || string.IsNullOrEmpty(txtAvialablePotassiumLevel.Text))
                 {
                     Utils.ToastMessage(string.Format(Strings.PleaseEntermsg, Strings.AvailablePotassium.ToLower()));
                     return;

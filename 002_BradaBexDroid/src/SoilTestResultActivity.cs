@@ -374,9 +374,9 @@ namespace BradaBex.Droid
         {
             try
             {
-                // Above API 23 storage access needs a runtime permission check. On older versions
+                // From API 23 storage access needs a runtime permission check. On older versions
                 // it is granted at install, so export starts directly.
-                if ((int)Build.VERSION.SdkInt > 23)
+                if ((int)Build.VERSION.SdkInt >= 23)
                 {
                     // Remembered because, if a permission prompt is shown,
                     // OnRequestPermissionsResult must know whether to share or download.
@@ -399,7 +399,7 @@ namespace BradaBex.Droid
         {
             try
             {
-                if ((int)Build.VERSION.SdkInt > 23)
+                if ((int)Build.VERSION.SdkInt >= 23)
                 {
                     IsShare = false;
                     PermissionDialog();
@@ -530,9 +530,8 @@ namespace BradaBex.Droid
                 // The timestamp format gives each export its own file name, so earlier PDFs in
                 // Downloads are not overwritten.
                 await this.SafeHTMLToPDF(myHTML, "BradaBex_" + DateTime.Now.ToString("yyyyMMdd_HHmmss"));
-                // Fixed 3.5 second wait so the WebView can finish loading and the callback can
-                // write the PDF before the file is offered for sharing or opening. Slow devices
-                // may need longer.
+                // SafeHTMLToPDF returns once the callback has written the PDF; a further fixed 3.5
+                // second wait comes before the file is offered for sharing or opening.
                 await Task.Delay(3500);
 
                 //Hidden Progress Indicator
@@ -625,7 +624,9 @@ namespace BradaBex.Droid
                 webpage.LoadDataWithBaseURL("", html, "text/html", "UTF-8", null);
                 // OnPageFinished in this client writes the PDF. The path comes from the file field
                 // set just above.
-                webpage.SetWebViewClient(new WebViewCallBack(file.ToString(), Convert.ToInt32(lnrWidth * 3), Convert.ToInt32(lnrHeight * 3)));
+                WebViewCallBack callBack = new WebViewCallBack(file.ToString(), Convert.ToInt32(lnrWidth * 3), Convert.ToInt32(lnrHeight * 3));
+                webpage.SetWebViewClient(callBack);
+                await callBack.Written.Task;
 
             }
             catch (Exception e)
@@ -643,6 +644,8 @@ namespace BradaBex.Droid
 
             string fileNameWithPath;
             int lnrWidth, lnrHeight;
+            // Completes once OnPageFinished has written the PDF, or failed to.
+            public readonly TaskCompletionSource<bool> Written = new TaskCompletionSource<bool>();
             public WebViewCallBack(string path, int lnrWidth, int lnrHeight)
             {
                 fileNameWithPath = path;
@@ -670,11 +673,16 @@ namespace BradaBex.Droid
                     // The document is buffered in memory first, then written to the file in one
                     // go.
                     output.Write(((MemoryStream)memstream).ToArray(), 0, (int)memstream.Length);
-                    output.Close();
                 }
                 catch (Exception e)
                 {
                     e.LogException();
+                }
+                finally
+                {
+                    output.Close();
+                    document.Close();
+                    Written.TrySetResult(true);
                 }
             }
         }

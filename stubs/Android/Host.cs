@@ -40,6 +40,8 @@ namespace StandIn
         public static Exception Stopped { get; private set; }
         public static (Activity Activity, int Code, string[] Permissions) Pending { get; private set; }
         public static Activity Top => Stack.LastOrDefault();
+        /// <summary>The API level that Build.VERSION.SdkInt gives; 28 unless the device says otherwise.</summary>
+        public static int ApiLevel { get; set; } = 28;
 
         static Looper looper = new Looper();
         static Type resource;

@@ -12,13 +12,13 @@ namespace Android.OS
 
     public interface IParcelable { }
 
-    public enum BuildVersionCodes { O = 26, P = 28 }
+    public enum BuildVersionCodes { O = 26 }
 
     public static class Build
     {
         public static class VERSION
         {
-            public static BuildVersionCodes SdkInt => BuildVersionCodes.P;
+            public static BuildVersionCodes SdkInt => (BuildVersionCodes)StandIn.Host.ApiLevel;
         }
     }
 
@@ -69,7 +69,7 @@ namespace Android.Text
 {
     public class TextChangedEventArgs : EventArgs
     {
-        public TextChangedEventArgs(IEnumerable<char> text) { Text = text; }
+        public TextChangedEventArgs(IEnumerable<char> text, int start, int before, int after) { Text = text; }
         public IEnumerable<char> Text { get; }
     }
 }

@@ -141,7 +141,7 @@ namespace Android.Widget
             set
             {
                 base.Text = value;
-                TextChanged?.Invoke(this, new TextChangedEventArgs(base.Text));
+                TextChanged?.Invoke(this, new TextChangedEventArgs(base.Text, 0, 0, 0));
             }
         }
     }

@@ -21,9 +21,10 @@ namespace AndroidDevice
         readonly StringWriter log = new StringWriter();
         int toastsShown, intentsShown, logShown;
 
-        /// <summary>Starts the app's launcher activity, or the activity named.</summary>
-        public Device(string activity = null)
+        /// <summary>Starts the app's launcher activity, or the activity named, on a phone of that API level.</summary>
+        public Device(string activity = null, int apiLevel = 28)
         {
+            Host.ApiLevel = apiLevel;
             // The app's log (standard error, as Android routes it) is shown on the screen.
             Console.SetError(log);
             Host.Start(Assembly.Load("BradaBexDroid"), activity);

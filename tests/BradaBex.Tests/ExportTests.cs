@@ -29,9 +29,9 @@ namespace BradaBex.Tests
             Assert.Contains("  pdfView: " + pdf + " page 1 of 1\n", screen);
         }
 
-        static AndroidDevice.Device AtSugarCaneGuide()
+        static AndroidDevice.Device AtSugarCaneGuide(int apiLevel = 28)
         {
-            var device = Phone.Start();
+            var device = Phone.Start(apiLevel: apiLevel);
             device.Do("tap start_button", "tap rltSelectCrop", "pick 18", "tap rltSelectDistrict", "pick 3", "tap btnNo");
             return device;
         }
@@ -44,6 +44,15 @@ namespace BradaBex.Tests
             Assert.Contains("permission? android.permission.READ_EXTERNAL_STORAGE, android.permission.WRITE_EXTERNAL_STORAGE (allow | deny)\n", device.Run("tap btnDownload"));
             Assert.Contains("toast: Please Allow Storage Permission\n", device.Run("deny"));
             Assert.False(File.Exists(Path.Combine(Phone.Storage, "Download", "sugarcane.pdf")));
+        }
+
+        [Fact]
+        public void Exports_OnApi23AskForStorageFirst()
+        {
+            const string Asked = "permission? android.permission.READ_EXTERNAL_STORAGE, android.permission.WRITE_EXTERNAL_STORAGE (allow | deny)\n";
+
+            Assert.Contains(Asked, AtSugarCaneGuide(23).Run("tap btnShare"));
+            Assert.Contains(Asked, Phone.AtSugarCaneResult(23).Run("tap btnReferDownload"));
         }
 
         [Fact]

@@ -13,10 +13,10 @@ namespace BradaBex.Tests
     {
         public static string Storage => Environment.GetEnvironmentVariable("EXTERNAL_STORAGE");
 
-        public static Device Start(string activity = null)
+        public static Device Start(string activity = null, int apiLevel = 28)
         {
             Environment.SetEnvironmentVariable("EXTERNAL_STORAGE", Path.Combine(Path.GetTempPath(), "bradabex-" + Guid.NewGuid().ToString("N")));
-            return new Device(activity);
+            return new Device(activity, apiLevel);
         }
 
         /// <summary>Runs the commands in turn and returns the last screen.</summary>
@@ -28,9 +28,9 @@ namespace BradaBex.Tests
         }
 
         /// <summary>From the launcher to the soil test screen for a crop (and its second choice).</summary>
-        public static Device AtSoilTest(int crop, int? second = null)
+        public static Device AtSoilTest(int crop, int? second = null, int apiLevel = 28)
         {
-            Device device = Start();
+            Device device = Start(apiLevel: apiLevel);
             device.Do("tap start_button", "tap rltSelectCrop", "pick " + crop);
             if (second != null) device.Do("tap rltSelectDistrict", "pick " + second);
             device.Run("tap btnYes");
@@ -42,9 +42,9 @@ namespace BradaBex.Tests
             device.Do("type edtorganiccarbon 0.6", "type edtAvailableNitrogen 300", "type edtAvailablePhosphorus 5", "type edtAvailablePotassium 300", "tap btnCalculate");
 
         /// <summary>The result for sugar cane in E.Godavari with those values.</summary>
-        public static Device AtSugarCaneResult()
+        public static Device AtSugarCaneResult(int apiLevel = 28)
         {
-            Device device = AtSoilTest(18, 3);
+            Device device = AtSoilTest(18, 3, apiLevel);
             device.CalculateMediumLowHigh();
             return device;
         }
